@@ -1,6 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// Holds two skybox materials assigned in the inspector.
+/// Holds two skybox materials assigned in the inspector. changeEnv sets the scene's skybox to
+/// Skybox1, ChnageEnv1 to Skybox_2.
 /// </summary>
 public class changingWeather : MonoBehaviour {
 	public Material Skybox1;
@@ -16,9 +17,9 @@ public class changingWeather : MonoBehaviour {
 	
 	}
 	public void changeEnv(){
-		
+		RenderSettings.skybox = Skybox1;
 	}
 	public void ChnageEnv1(){
-		
+		RenderSettings.skybox = Skybox_2;
 	}
 }
