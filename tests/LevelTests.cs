@@ -1,10 +1,32 @@
+using System.Linq;
+using SWS;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level scene: placement, weather, the parachute and the parachute.
+/// The level scene: placement, weather, the parachute, and the enemy shooter.
 /// </summary>
 public class LevelTests : Play {
+	/// <summary>
+	/// Stands for the player's health, which is not part of this code.
+	/// </summary>
+	class Health : MonoBehaviour {
+		public float taken;
+
+		void SubtractHealth (float damage) {
+			taken += damage;
+		}
+	}
+
+	static GameObject[] Bullets () {
+		return Engine.Objects.Where (o => o.name == "Bullet(Clone)").ToArray ();
+	}
+
+	static void AssertAimed (GameObject bullet, Vector3 offset) {
+		Vector3 way = Named ("Player").transform.position + offset - Named ("BulletPoint").transform.position;
+		Assert.True (Vector3.Distance (bullet.rigidbody.velocity, way * (45 / way.magnitude)) < 0.01f);
+	}
+
 	[Fact]
 	public void ThePlayerStandsAtTheLevelsSpawnPointWithItsContent () {
 		OpenLevel (4);
@@ -57,5 +79,76 @@ public class LevelTests : Play {
 		Assert.True (enemy.gameObject);
 		Assert.Same (Named ("Enemies").transform, enemy.parent);
 		Assert.True (enemy.GetComponent<Rigidbody> ().velocity.y < 0);
+	}
+
+	[Fact]
+	public void TheShooterFiresEachIntervalWhileTheHelicopterSaysShoot () {
+		OpenLevel (1);
+		GameObject shooter = Named ("Shooter");
+		Animation animation = shooter.GetComponent<Animation> ();
+		Transform player = Named ("Player").transform;
+		// Out of reach, so that every bullet lives its five seconds.
+		player.position = new Vector3 (-2000, 0, 0);
+		Program.Command ("frames 180");
+		Assert.Equal (3, Bullets ().Length);
+		Assert.True (animation.IsPlaying ("Fire_squat"));
+		Assert.Equal (1.5f, animation ["Fire_squat"].speed);
+		Assert.True (Faces (shooter.transform, player.position - shooter.transform.position));
+		Program.Command ("send Helicopter StopShooting");
+		Program.Command ("frames 60");
+		Assert.Equal (3, Bullets ().Length);
+		Assert.True (animation.IsPlaying ("Reload_squat"));
+		// Fire() starts firing while the helicopter says neither.
+		Named ("Helicopter").GetComponent<HeliMoveAI> ().StopShoot = false;
+		Program.Command ("send Shooter Fire");
+		Program.Command ("frames 1");
+		Assert.Equal (4, Bullets ().Length);
+		Time.timeScale = 0;
+		Program.Command ("frames 120");
+		Assert.Equal (4, Bullets ().Length);
+	}
+
+	[Fact]
+	public void BulletsCycleTheirAimThenHitThePlayerOrExpire () {
+		OpenLevel (1);
+		GameObject player = Named ("Player");
+		Health health = player.AddComponent<Health> ();
+		shooterAI shooter = Named ("Shooter").GetComponent<shooterAI> ();
+		// The first shot, fired on opening, is shot 2 of the cycle.
+		GameObject first = Bullets ().Single ();
+		Projectile projectile = first.GetComponent<Projectile> ();
+		Assert.Same (player, projectile.playerTarget);
+		Assert.Equal (3, projectile.damage);
+		Assert.Equal (5, projectile.destructionTime);
+		Assert.Equal ("SubtractHealth", projectile.damageMethodName);
+		Assert.False (first.rigidbody.useGravity);
+		AssertAimed (first, new Vector3 (0, 1.1f, 0));
+		shooter.BulletShoot ();
+		AssertAimed (Bullets ().Last (), new Vector3 (0, 1.1f, 0));
+		// Shot 3 at level 8 aims as the lower levels do.
+		PlayerPrefs.SetInt ("LevelNumber", 8);
+		shooter.BulletShoot ();
+		GameObject missing = Bullets ().Last ();
+		AssertAimed (missing, new Vector3 (0, 1.1f, 2.1f));
+		shooter.BulletShoot ();
+		shooter.BulletShoot ();
+		PlayerPrefs.SetInt ("LevelNumber", 9);
+		shooter.BulletShoot ();
+		AssertAimed (Bullets ().Last (), new Vector3 (0, 1.1f, 0));
+		Program.Command ("frames 60");
+		Assert.Equal (5 * 3, health.taken);
+		Assert.Equal (new[] { missing }, Bullets ());
+		Program.Command ("frames 250");
+		Assert.DoesNotContain (missing, Bullets ());
+	}
+
+	[Fact]
+	public void ADeadShooterPlaysDeathAndFiresNoMore () {
+		OpenLevel (1);
+		Named ("Player").transform.position = new Vector3 (-2000, 0, 0);
+		Program.Command ("send Shooter Die");
+		Program.Command ("frames 120");
+		Assert.True (Named ("Shooter").GetComponent<Animation> ().IsPlaying ("Death"));
+		Assert.Single (Bullets ());
 	}
 }

@@ -139,13 +139,11 @@ namespace SWS {
 				break;
 			case 3:
 				
-				// At exactly level 8 neither condition holds, so the third shot has no aim or
-				// velocity set and stays where it spawned until its destruction time.
 				if(PlayerPrefs.GetInt("LevelNumber") > 8){ //the player has to use the dodge action to avoid the 45 speed fire
 					bullet.transform.LookAt(PlayerTarget.transform.position + new Vector3(0,1.1f,0));
 					bullet.rigidbody.velocity = bullet.transform.forward*45;
 				}
-				if(PlayerPrefs.GetInt("LevelNumber") < 8){ //the player can use the slide action to avoid the 45 speed fire
+				if(PlayerPrefs.GetInt("LevelNumber") < 9){ //the player can use the slide action to avoid the 45 speed fire
 					// The extra 2.1 on z shifts this aim point along the world z axis rather than
 					// at the player's pivot.
 					bullet.transform.LookAt(PlayerTarget.transform.position + new Vector3(0,1.1f,2.1f));
