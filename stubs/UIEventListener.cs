@@ -10,7 +10,9 @@ public class UIEventListener : MonoBehaviour {
 	public VoidDelegate onClick;
 
 	void OnClick () {
-		if (onClick != null) onClick (gameObject);
+		if (onClick != null) {
+			onClick (gameObject);
+		}
 	}
 
 	/// <summary>
@@ -18,7 +20,9 @@ public class UIEventListener : MonoBehaviour {
 	/// </summary>
 	static public UIEventListener Get (GameObject go) {
 		UIEventListener listener = go.GetComponent<UIEventListener> ();
-		if (listener == null) listener = go.AddComponent<UIEventListener> ();
+		if (listener == null) {
+			listener = go.AddComponent<UIEventListener> ();
+		}
 		return listener;
 	}
 }

@@ -10,14 +10,6 @@ namespace SWS {
 		public bool StopShoot;
 
 		/// <summary>
-		/// Sent where the helicopter's run starts the firing.
-		/// </summary>
-		public void StartShooting () {
-			Shoot = true;
-			StopShoot = false;
-		}
-
-		/// <summary>
 		/// Sent where the helicopter's run ends the firing.
 		/// </summary>
 		public void StopShooting () {
