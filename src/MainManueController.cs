@@ -24,8 +24,9 @@ public class MainManueController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// A missing "Sound" key reads as 0, so on first launch the sound-off button shows. Any
-		// value other than 0 or 1 leaves both buttons as the scene set them.
+		// A missing "Sound" key reads as 0, so on first launch the sound-off button shows and the
+		// listener is switched off below. Any value other than 0 or 1 leaves both buttons as the
+		// scene set them.
 		if (PlayerPrefs.GetInt("Sound") == 0) {
 			SoundOnButton.SetActive(false);
 			SoundOffButton.SetActive(true);
@@ -62,6 +63,9 @@ public class MainManueController : MonoBehaviour {
 		AdsManager.SendMessage ("ShowAdmobInter", SendMessageOptions.DontRequireReceiver);
 
 		Soundlistner = CameraObject.GetComponent<AudioListener> ();
+		if (PlayerPrefs.GetInt("Sound") == 0) {
+			Soundlistner.enabled = false;
+		}
 
 
 		

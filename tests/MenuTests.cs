@@ -11,6 +11,7 @@ public class MenuTests : Play {
 		Open ();
 		Assert.True (Shown ("MainMenuPanel") && Shown ("SoundOffButton"));
 		Assert.False (Shown ("LevelSelectPanel") || Shown ("SoundOnButton"));
+		Assert.False (Named ("CameraObject").GetComponent<AudioListener> ().enabled);
 		// Both the menu and the level select screen ask.
 		Assert.Equal (2, Regex.Matches (Printed, "Ad: a banner would show").Count);
 		Assert.Equal (2, Regex.Matches (Printed, "Ad: an interstitial would show").Count);
